@@ -66,6 +66,25 @@ public class StoreManager : MonoBehaviour {
         set { googleSkus = value; }
     }	
 
+    void OnEnable() {
+        // Handlers attach on enable and detach on disable, as AdScript's do, so the billing
+        // plugin's answers reach only an enabled store.
+        GoogleIAB.queryInventorySucceededEvent += queryInventorySucceeded;
+        GoogleIAB.purchaseSucceededEvent       += purchaseSucceeded;
+        GoogleIAB.purchaseFailedEvent          += purchaseFailed;
+    }
+
+    void OnDisable() {
+        GoogleIAB.queryInventorySucceededEvent -= queryInventorySucceeded;
+        GoogleIAB.purchaseSucceededEvent       -= purchaseSucceeded;
+        GoogleIAB.purchaseFailedEvent          -= purchaseFailed;
+    }
+
+    void queryInventorySucceeded(List<GooglePurchase> purchases, List<GoogleSkuInfo> skuInfos) {
+        GooglePurchaseList = purchases;
+        GoogleSkus = skuInfos;
+    }
+
     public void PurchaseProduct(string productID)
     {
         GoogleIAB.purchaseProduct(productID);

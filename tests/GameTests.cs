@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -172,5 +173,31 @@ public sealed class GameTests : IDisposable
         Type("wait 0.02");
         AdScript.getInstance().DestroyBanner();
         Assert.Contains("AdMob: banner removed", output.ToString());
+    }
+}
+
+public sealed class StoreTests : IDisposable
+{
+    public void Dispose()
+    {
+        Host.EndScene();
+        GoogleIAB.pays = false;
+    }
+
+    [Fact]
+    public void StoreGetsItsInventoryAndAnswersPurchases()
+    {
+        new Player(Path.GetTempPath()).Type("wait 0.02");
+        var store = StoreManager.getInstance();
+        Assert.Single(store.GoogleSkus);
+        Assert.Empty(store.GooglePurchaseList);
+        var failed = (Delegate)typeof(GoogleIAB).GetField("purchaseFailedEvent", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+        Assert.Contains(failed.GetInvocationList(), d => d.Target == store && d.Method.Name == "purchaseFailed");
+        store.PurchaseProduct("placeholder.product");
+        Assert.Empty(store.GooglePurchaseList);
+        GoogleIAB.pays = true;
+        store.PurchaseProduct("placeholder.product");
+        Assert.Single(store.GooglePurchaseList);
+        Assert.Single(store.GoogleSkus);
     }
 }
