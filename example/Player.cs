@@ -29,8 +29,8 @@ public class Player
         var gameManager = new GameObject { name = "GameManager" };
         var gui = (GuiScript)gameManager.AddComponent(typeof(GuiScript));
         var sounds = (SoundEffect)gameManager.AddComponent(typeof(SoundEffect));
-        sounds.ButtonSound = SoundObject("ButtonSound");
-        sounds.CameraClickSound = SoundObject("CameraClickSound");
+        sounds.ButtonSound = ObjectWith("ButtonSound", typeof(AudioSource));
+        sounds.CameraClickSound = ObjectWith("CameraClickSound", typeof(AudioSource));
         gui.adScriptObj = ObjectWith("AdScript", typeof(AdScript));
         gui.shareManagerObj = ObjectWith("ShareManager", typeof(ShareManager));
         gui.storeManagerObj = new GameObject { name = "StoreManager" };
@@ -47,13 +47,6 @@ public class Player
             };
             field.SetValue(gui, Enumerable.Range(0, count).Select(i => new Texture2D { name = $"{field.Name} {i}" }).ToArray());
         }
-    }
-
-    static GameObject SoundObject(string name)
-    {
-        var sound = new GameObject { name = name };
-        sound.AddComponent(typeof(AudioSource));
-        return sound;
     }
 
     static GameObject ObjectWith(string name, Type script)
