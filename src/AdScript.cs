@@ -24,12 +24,12 @@ public class AdScript : MonoBehaviour {
 	public static AdScript getInstance() {
 		if(!uniqueInstance) {
 			uniqueInstance = (AdScript) FindObjectOfType(typeof (AdScript));
-			DontDestroyOnLoad(uniqueInstance);
 			if(!uniqueInstance) {
 				GameObject container = new GameObject();
 				container.name = "AdScript";
 				uniqueInstance = container.AddComponent(typeof (AdScript)) as AdScript;
 			}
+			DontDestroyOnLoad(uniqueInstance);
 		}
 		return uniqueInstance;
 	}

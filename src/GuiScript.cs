@@ -97,12 +97,12 @@ public class GuiScript : MonoBehaviour {
 	public static GuiScript getInstance() {
 		if(!uniqueInstance) {
 			uniqueInstance = (GuiScript) FindObjectOfType(typeof (GuiScript));
-			DontDestroyOnLoad(uniqueInstance);
 			if(!uniqueInstance) {
 				GameObject container = new GameObject();
 				container.name = "GameManager";
 				uniqueInstance = container.AddComponent(typeof (GuiScript)) as GuiScript;
 			}
+			DontDestroyOnLoad(uniqueInstance);
 		}
 		return uniqueInstance;
 	}		

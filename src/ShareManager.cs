@@ -10,12 +10,12 @@ public class ShareManager : MonoBehaviour {
 	public static ShareManager getInstance() {
 		if(!uniqueInstance) {
 			uniqueInstance = (ShareManager) FindObjectOfType(typeof (ShareManager));
-			DontDestroyOnLoad(uniqueInstance);
 			if(!uniqueInstance) {
 				GameObject container = new GameObject();
 				container.name = "ShareManager";
 				uniqueInstance = container.AddComponent(typeof (ShareManager)) as ShareManager;
 			}
+			DontDestroyOnLoad(uniqueInstance);
 		}
 		return uniqueInstance;
 	}	

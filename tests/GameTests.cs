@@ -68,6 +68,8 @@ public sealed class GameTests : IDisposable
         Assert.Null(UnityEngine.Object.FindObjectOfType(typeof(ShareManager)));
         Assert.DoesNotContain("AdMob", printed);
         Assert.DoesNotContain("FacebookCombo", printed);
+        Assert.Contains("AdMob: interstitial shown", Type("net on", "wait 30"));
+        Assert.Contains("FacebookCombo: share dialog", Type(TapShare));
     }
 
     [Fact]

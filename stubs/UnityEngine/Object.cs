@@ -18,8 +18,11 @@ namespace UnityEngine
         public static Object FindObjectOfType(Type type) =>
             Host.objects.Where(o => o.active).SelectMany(o => o.components).FirstOrDefault(type.IsInstanceOfType);
 
-        /// <summary>Here ending the scene ends the run, so every object goes with it.</summary>
-        public static void DontDestroyOnLoad(Object target) { }
+        /// <summary>Errors on a null target, as the engine does; here ending the scene ends the run, so every object goes with it.</summary>
+        public static void DontDestroyOnLoad(Object target)
+        {
+            if (!target) throw new ArgumentNullException(nameof(target));
+        }
     }
 
     public class Component : Object
