@@ -135,6 +135,7 @@ public class GuiScript : MonoBehaviour {
 			adScriptObj.SetActive(false);
 			shareManagerObj.SetActive(false);
 		}
+		screenShotCount = PlayerPrefs.GetInt("screenShotCount");
 		StartCoroutine("Waite2ShowOffEye");
 	}
 	void Update(){
@@ -240,9 +241,11 @@ public class GuiScript : MonoBehaviour {
 			print("capture0");
 			CameraClickSound();
 			// The relative path climbs out of the app folder toward the camera folder; the counter
-			// starts at 0 each run, giving screenshot0.png, screenshot1.png.
+			// is kept in PlayerPrefs, so a later run goes on from the last number instead of
+			// overwriting screenshot0.png, screenshot1.png.
 			Application.CaptureScreenshot("../../../../DCIM/Camera/screenshot" + screenShotCount + ".png");
 			screenShotCount++;
+			PlayerPrefs.SetInt("screenShotCount",screenShotCount);
 		}
 		if(GUI.Button(new Rect(8,originalHeight-100, 90, 95), string.Empty,"FbShareBtn")){
 			PlayButtonSound();

@@ -144,6 +144,12 @@ public sealed class GameTests : IDisposable
         Assert.Equal(first, File.ReadAllLines(Path.Combine(camera, "screenshot0.png")));
         Assert.Equal(Host.Drawing, File.ReadAllLines(Path.Combine(camera, "screenshot1.png")));
         Assert.Contains("ItemArr_00_Bg 1", Host.Drawing);
+        Host.EndScene();
+        new Player(Path.Combine(device, "Android/data/app/files")).Type("wait 0.02");
+        Type(TapCamera);
+        Assert.Equal(first, File.ReadAllLines(Path.Combine(camera, "screenshot0.png")));
+        Assert.True(File.Exists(Path.Combine(camera, "screenshot2.png")));
+        PlayerPrefs.SetInt("screenShotCount", 0);
     }
 
     [Fact]
