@@ -141,10 +141,10 @@ public class GuiScript : MonoBehaviour {
 	void Update(){
 		// The coroutine clears this flag at once, so only one 30-second timer runs at a time.
 		if(isInstertialReadyToShow){
-			StartCoroutine("Waite2ShowChartBoost");
+			StartCoroutine("Waite2ShowInterstitial");
 		}
 	}
-	IEnumerator Waite2ShowChartBoost(){
+	IEnumerator Waite2ShowInterstitial(){
 		isInstertialReadyToShow = false;
 		
 		yield return new WaitForSeconds(30);
