@@ -253,7 +253,7 @@ public class GuiScript : MonoBehaviour {
 		}
 		SoundSetting();
 		
-		float posX = 165;
+		float posY = 165;
 		float spaceing = 115;
 		
 		float btnW = 70;
@@ -261,23 +261,23 @@ public class GuiScript : MonoBehaviour {
 
 		// Thumbnails are drawn after the buttons so they sit on top, inset inside each 110-pixel
 		// button.
-		GUI.DrawTexture(new Rect(22, posX+((spaceing)*0),btnW, btnH), btnItemArr_00_Bg [ItemIndexArr [0]]);
-		GUI.DrawTexture(new Rect(22, posX+((spaceing)*1),btnW, btnH), btnItemArr_01_Doll[ItemIndexArr[1]]);
-		GUI.DrawTexture(new Rect(22, posX+((spaceing)*2),btnW, btnH), btnItemArr_02_EyeShadow[ItemIndexArr[2]]);
-		GUI.DrawTexture(new Rect(22, posX+((spaceing)*3),btnW, btnH), btnItemArr_03_Eye[ItemIndexArr[3]]);
-		GUI.DrawTexture(new Rect(22, posX+((spaceing)*4),btnW, btnH), btnItemArr_04_Lips[ItemIndexArr[4]]);
-		GUI.DrawTexture(new Rect(22, posX+((spaceing)*5),btnW, btnH), btnItemArr_05_Shoe[ItemIndexArr[5]]);
-		GUI.DrawTexture(new Rect(22, posX+((spaceing)*6),btnW, btnH), btnItemArr_06_Pant[ItemIndexArr[6]]);
-		GUI.DrawTexture(new Rect(22, posX+((spaceing)*7),btnW, btnH), btnItemArr_07_Tops[ItemIndexArr[7]]);
+		GUI.DrawTexture(new Rect(22, posY+((spaceing)*0),btnW, btnH), btnItemArr_00_Bg [ItemIndexArr [0]]);
+		GUI.DrawTexture(new Rect(22, posY+((spaceing)*1),btnW, btnH), btnItemArr_01_Doll[ItemIndexArr[1]]);
+		GUI.DrawTexture(new Rect(22, posY+((spaceing)*2),btnW, btnH), btnItemArr_02_EyeShadow[ItemIndexArr[2]]);
+		GUI.DrawTexture(new Rect(22, posY+((spaceing)*3),btnW, btnH), btnItemArr_03_Eye[ItemIndexArr[3]]);
+		GUI.DrawTexture(new Rect(22, posY+((spaceing)*4),btnW, btnH), btnItemArr_04_Lips[ItemIndexArr[4]]);
+		GUI.DrawTexture(new Rect(22, posY+((spaceing)*5),btnW, btnH), btnItemArr_05_Shoe[ItemIndexArr[5]]);
+		GUI.DrawTexture(new Rect(22, posY+((spaceing)*6),btnW, btnH), btnItemArr_06_Pant[ItemIndexArr[6]]);
+		GUI.DrawTexture(new Rect(22, posY+((spaceing)*7),btnW, btnH), btnItemArr_07_Tops[ItemIndexArr[7]]);
 
-		GUI.DrawTexture(new Rect(originalWidth-90, posX+((spaceing)*0),btnW, btnH), btnItemArr_08_Necklace[ItemIndexArr[8]]);
-		GUI.DrawTexture(new Rect(originalWidth-90, posX+((spaceing)*1),btnW, btnH), btnItemArr_09_Hair[ItemIndexArr[9]]);
-		GUI.DrawTexture(new Rect(originalWidth-90, posX+((spaceing)*2),btnW, btnH), btnItemArr_10_EarRing[ItemIndexArr[10]]);
-		GUI.DrawTexture(new Rect(originalWidth-90, posX+((spaceing)*3),btnW, btnH), btnItemArr_11_HairBan[ItemIndexArr[11]]);
-		GUI.DrawTexture(new Rect(originalWidth-90, posX+((spaceing)*4),btnW, btnH), btnItemArr_12_WeistNecklace[ItemIndexArr[12]]);
-		GUI.DrawTexture(new Rect(originalWidth-90, posX+((spaceing)*5),btnW, btnH), btnItemArr_13_WeistBelt[ItemIndexArr[13]]);
-		GUI.DrawTexture(new Rect(originalWidth-90, posX+((spaceing)*6),btnW, btnH), btnItemArr_14_Baslet[ItemIndexArr[14]]);
-		GUI.DrawTexture(new Rect(originalWidth-90, posX+((spaceing)*7),btnW, btnH), btnItemArr_15_Parce[ItemIndexArr[15]]);
+		GUI.DrawTexture(new Rect(originalWidth-90, posY+((spaceing)*0),btnW, btnH), btnItemArr_08_Necklace[ItemIndexArr[8]]);
+		GUI.DrawTexture(new Rect(originalWidth-90, posY+((spaceing)*1),btnW, btnH), btnItemArr_09_Hair[ItemIndexArr[9]]);
+		GUI.DrawTexture(new Rect(originalWidth-90, posY+((spaceing)*2),btnW, btnH), btnItemArr_10_EarRing[ItemIndexArr[10]]);
+		GUI.DrawTexture(new Rect(originalWidth-90, posY+((spaceing)*3),btnW, btnH), btnItemArr_11_HairBan[ItemIndexArr[11]]);
+		GUI.DrawTexture(new Rect(originalWidth-90, posY+((spaceing)*4),btnW, btnH), btnItemArr_12_WeistNecklace[ItemIndexArr[12]]);
+		GUI.DrawTexture(new Rect(originalWidth-90, posY+((spaceing)*5),btnW, btnH), btnItemArr_13_WeistBelt[ItemIndexArr[13]]);
+		GUI.DrawTexture(new Rect(originalWidth-90, posY+((spaceing)*6),btnW, btnH), btnItemArr_14_Baslet[ItemIndexArr[14]]);
+		GUI.DrawTexture(new Rect(originalWidth-90, posY+((spaceing)*7),btnW, btnH), btnItemArr_15_Parce[ItemIndexArr[15]]);
 
 	}
 
