@@ -35,7 +35,7 @@ public class Player
         gui.shareManagerObj = ObjectWith("ShareManager", typeof(ShareManager));
         gui.storeManagerObj = new GameObject { name = "StoreManager" };
         ((StoreManager)gui.storeManagerObj.AddComponent(typeof(StoreManager))).skus = new[] { "placeholder.product" };
-        gui.ItemIndexArr = new int[16];
+        gui.ItemIndexArr = new int[ItemCounts.Length];
         gui.GameSkin = new GUISkin { name = "GameSkin" };
         foreach (var field in typeof(GuiScript).GetFields().Where(f => f.FieldType == typeof(Texture2D[])))
         {
